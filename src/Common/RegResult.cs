@@ -4,13 +4,13 @@ namespace Dart.Common
     {
         internal RegResult(string jsonResponse)
         {
-            // Splitting on commas means a comma inside the message truncates it; at least two
+            // Splits at the first comma only, so the message keeps its commas; at least two
             // fields are required or indexing throws.
-            string[] results = jsonResponse.Split(',');
+            string[] results = jsonResponse.Split(new[] {','}, 2);
 
             Activated = results[0].Contains("true");
 
-            string[] message = results[1].Split(':');
+            string[] message = results[1].Split(new[] {':'}, 2);
             // Takes the text after the first colon, stripping quotes and closing braces.
             Message = message[1].Replace("\"", "").Replace("}", "");
         }
