@@ -77,7 +77,7 @@ namespace Dart.ActivateLicense.Utils
                 else if (dashCount > 3)
                 {
                     StyleProductLicenseTextToolTip(tooltip, textBoxToValidate,
-                        $"You are using an activated product key. Remove all characters starting from and including the last '-'.",
+                        "You are using an activated product key. Remove all characters starting from and including the last '-'.",
                         ToolTipIcon.Error,
                         Color.LightSalmon);
 
